@@ -97,7 +97,7 @@ namespace Plugin
             }
             catch(Exception ex)
             {
-                PluginContext.Log.Error(ex.Message, ex); ;
+                PluginContext.Log.Error(ex.Message, ex);
             }
 
             while(subscriptions.Any())
